@@ -13,5 +13,10 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Base
         {
             SharpShell.Diagnostics.Logging.Error("Priritia Shell Menu: " + message, exception);
         }
+
+        public static void LogWarning(string message, Exception exception = null)
+        {
+            SharpShell.Diagnostics.Logging.Log("Priritia Shell Menu: Warning: " + message + (exception == null ? string.Empty : " " + exception.Message));
+        }
     }
 }

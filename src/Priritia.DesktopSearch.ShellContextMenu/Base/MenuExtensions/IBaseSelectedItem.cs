@@ -1,0 +1,9 @@
+namespace Priritia.DesktopSearch.ShellContextMenu.Base.MenuExtensions
+{
+    public interface IBaseSelectedItem
+    {
+        MenuExtensionType MenuExtensionType { get; }
+
+        string Path { get; }
+    }
+}

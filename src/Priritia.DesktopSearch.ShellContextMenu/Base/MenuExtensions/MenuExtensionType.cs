@@ -1,0 +1,9 @@
+namespace Priritia.DesktopSearch.ShellContextMenu.Base.MenuExtensions
+{
+    public enum MenuExtensionType
+    {
+        None,
+        File,
+        Directory
+    }
+}
