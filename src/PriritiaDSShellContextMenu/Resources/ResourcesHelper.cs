@@ -3,7 +3,6 @@ using Priritia.DesktopSearch.ShellContextMenu.System.Registry;
 using System;
 using System.Globalization;
 using System.IO;
-using RegistryHelper = Priritia.DesktopSearch.ShellContextMenu.System.Registry.RegistryWrap;
 
 namespace Priritia.DesktopSearch.ShellContextMenu.Resources
 {
@@ -25,7 +24,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Resources
             {
                 string value;
 
-                using (var registryManager = new RegistryManager(Environment.Is64BitOperatingSystem ? RegistryHelper.LocalMachine64 : RegistryHelper.LocalMachine32))
+                using (var registryManager = new RegistryManager(Environment.Is64BitOperatingSystem ? RegistryWrap.LocalMachine64 : RegistryWrap.LocalMachine32))
                 {
                     value = ReadString(registryManager, valueName, null);
                 }
@@ -33,7 +32,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Resources
                 // CDS can yet be installed in a 32bit mode on a 64bit OS. Try to read the registry in 32bit.
                 if (string.IsNullOrEmpty(value) && Environment.Is64BitOperatingSystem)
                 {
-                    using (var registryManager = new RegistryManager(RegistryHelper.LocalMachine32))
+                    using (var registryManager = new RegistryManager(RegistryWrap.LocalMachine32))
                     {
                         value = ReadString(registryManager, valueName, null);
                     }
