@@ -82,7 +82,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
                              Text = UI.ExportPdfOcrFile,
                              Image = UI.icon_extension_exportocr
                          };
-                result.Click += (sender, args) => AddExtension("/exportpdfocrfile");
+                result.Click += (sender, args) => ExportOcrFile("/exportpdfocrfile");
             }
             else
             {
@@ -91,7 +91,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
                              Text = UI.ExportImageOcrFile,
                              Image = UI.icon_extension_exportocr
                          };
-                result.Click += (sender, args) => AddExtension("/exportimageocrfile");
+                result.Click += (sender, args) => ExportOcrFile("/exportimageocrfile");
             }
 
             return new List<ToolStripItem> { result }.ToArray();
@@ -100,19 +100,19 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Files.MenuExtensions
         internal override IEnumerable<string> TransformSelectedItemPaths => 
             SelectedItemPaths.Select(selectedItemPath => selectedItemPath.Path);
         
-        private void AddExtension(string command)
+        private void ExportOcrFile(string command)
         {
             PostCommandToCdsProcess(command, AggregatedSelectedItemPaths);
         }
 
-        private void OnAddExtension(object sender, EventArgs args)
+        private void OnExportPdfOcrFile(object sender, EventArgs args)
         {
-            AddExtension("/exportpdfocrfile");
+            ExportOcrFile("/exportpdfocrfile");
         }
 
-        private void OnAddImageExtension(object sender, EventArgs args)
+        private void OnExportImageOcrFile(object sender, EventArgs args)
         {
-            AddExtension("/exportimageocrfile");
+            ExportOcrFile("/exportimageocrfile");
         }
     }
 }
