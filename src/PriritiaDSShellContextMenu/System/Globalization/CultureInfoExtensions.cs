@@ -9,8 +9,7 @@ namespace Priritia.DesktopSearch.ShellContextMenu.System.Globalization
     {
         public static void ChangeCurrentCulture(this CultureInfo newCulture)
         {
-            var actualCultureInfo = GetActualCultureIfSupportedOrDefault(newCulture);
-            Thread.CurrentThread.CurrentCulture = actualCultureInfo;
+            Thread.CurrentThread.CurrentCulture = GetActualCultureIfSupportedOrDefault(newCulture);
         }
 
         /// <summary>
