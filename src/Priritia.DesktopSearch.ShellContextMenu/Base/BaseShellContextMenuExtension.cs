@@ -13,8 +13,6 @@ namespace Priritia.DesktopSearch.ShellContextMenu.Base
     using Priritia.DesktopSearch.ShellContextMenu.System.Globalization;
 
     using SharpShell.SharpContextMenu;
-    using Config = Priritia.DesktopSearch.ShellContextMenu.Resources.Config;
-    using UI = Priritia.DesktopSearch.ShellContextMenu.Resources.UI;
 
     /// <summary>
     /// Windows Shell context menu handler.
